@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class Save_GameValues : MonoBehaviour {
+
+    
+    public static int PointsA;
+    public static int PointsB;
+
+    private InGame_GUI controllerScript;
+
+    /// <summary>
+    /// Kept across scene loads so the end screen can still read the scores.
+    /// </summary>
+    void Awake () {
+        DontDestroyOnLoad(this);
+	}
+
+    void Start()
+    {
+        controllerScript = GameObject.FindGameObjectWithTag("GameController").GetComponent<InGame_GUI>();
+    }
+
+    /// <summary>
+    /// Copied every frame, so the static fields hold the last scores that were seen.
+    /// </summary>
+    void Update()
+    {
+        PointsA = controllerScript.m_iPointsA;
+        PointsB = controllerScript.m_iPointsB;
+    }
+
+    public int GetPointsA()
+    {
+        return PointsA;
+    }
+
+    public int GetPointsB()
+    {
+        return PointsB;
+    }
+}

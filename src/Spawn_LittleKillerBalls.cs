@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns the little killer ball in the middle of the arena after a certain amount of time.
+/// </summary>
+public class Spawn_LittleKillerBalls : Photon.MonoBehaviour
+{
+    /// <summary>
+    /// Checks if the killer ball was already spawned
+    /// </summary>
+    private bool alreadySpawned;
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    /// <summary>
+    /// Spawns the killer ball in the center of the arena after a certain amount of time.
+    /// </summary>
+    void Update()
+    {
+        // Every client running this spawns its own networked ball about four seconds after start.
+        if (Time.time > 4 && !alreadySpawned)
+        {
+            PhotonNetwork.Instantiate("LittleKillerBall", new Vector3(0, 0, 0), transform.rotation, 0);
+            alreadySpawned = true;
+        }
+    }
+}

@@ -52,8 +52,7 @@ public class P_Docking : MonoBehaviour
                 stats.Docking = false;
                 // jump with given strength in that direction we are currently looking at
                 GetComponent<Rigidbody>().AddForce(transform.forward * jumpstrength, ForceMode.Impulse);
-                // A jump needs a full tank, but DecreaseFuel requires fuel strictly above the
-                // value, so with fuel equal to MaxFuel nothing is subtracted.
+                // A jump spends the whole tank.
                 stats.DecreaseFuel(stats.MaxFuel);
             }
             // else stop docking if the 'dock' button isnt being pressed anymore

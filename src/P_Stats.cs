@@ -67,9 +67,8 @@ public class P_Stats : Photon.MonoBehaviour {
     /// <returns>True iff subtraction successful.</returns>
     public bool DecreaseFuel(float value)
     {
-        // Strictly greater: a request equal to the remaining fuel fails, so fuel never reaches
-        // zero here.
-        if(fuel > value)
+        // A request equal to the remaining fuel succeeds and empties the tank.
+        if(fuel >= value)
         {
             fuel -= value;
             return true;

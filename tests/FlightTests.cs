@@ -25,3 +25,23 @@ public class FlightTests
         Assert.True(stats.Fuel > empty);
     }
 }
+
+public class DockingTests
+{
+    [Fact]
+    public void JumpOffWithAFullTankSpendsTheTank()
+    {
+        Host.Reset();
+        var craft = new GameObject("Craft");
+        var body = craft.AddComponent<Rigidbody>();
+        var stats = craft.AddComponent<P_Stats>();
+        craft.AddComponent<P_Docking>();
+        Host.Frame();
+        stats.Docking = true;
+
+        Host.Frame();
+        Assert.False(stats.Docking);
+        Assert.Equal(0, stats.Fuel, 3);
+        Assert.True(body.velocity.z > 0);
+    }
+}

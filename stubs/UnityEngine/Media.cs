@@ -21,6 +21,8 @@ namespace UnityEngine
             }
             set { assigned = value; own = false; }
         }
+        /// <summary>Host side: the material now assigned, read without copying it.</summary>
+        public Material sharedMaterial => assigned;
         internal override void Created() => own = false;
     }
 

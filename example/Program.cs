@@ -17,13 +17,9 @@ public static class Program
             return 2;
         }
         Scenes.Start();
-        foreach (var raw in File.ReadAllLines(args[0]))
+        foreach (var line in File.ReadAllLines(args[0]))
         {
-            var line = raw.Split('#')[0].Trim();
-            if (line.Length == 0) continue;
-            Console.WriteLine("> " + line);
-            var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            Play(words[0], words.Skip(1).ToArray(), line.Substring(words[0].Length).Trim());
+            Run(line);
             if (Host.QuitAsked)
             {
                 Console.WriteLine("The game quit.");
@@ -31,6 +27,16 @@ public static class Program
             }
         }
         return 0;
+    }
+
+    /// <summary>Runs one line of a play script.</summary>
+    public static void Run(string raw)
+    {
+        var line = raw.Split('#')[0].Trim();
+        if (line.Length == 0) return;
+        Console.WriteLine("> " + line);
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        Play(words[0], words.Skip(1).ToArray(), line.Substring(words[0].Length).Trim());
     }
 
     static float Seconds(string word) => float.Parse(word, CultureInfo.InvariantCulture);

@@ -26,7 +26,8 @@ public static class Scenes
         Host.Scene("Alnevan_scene", Arena);
         Host.Scene("GameOverScene", GameOver);
         UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
-        Host.Frame();
+        // One frame loads the menu, the next starts its scripts.
+        Host.Run(0.04f);
     }
 
     /// <summary>Another player joins the room and spawns the next team's craft, as that player's own client would.</summary>

@@ -19,7 +19,7 @@ public class CraftTests
         Assert.Equal(49, stats.Fuel, 2);
         Assert.True((body.velocity.normalized - craft.transform.forward).magnitude < 0.01f);
         float fuel = stats.Fuel;
-        Play.Run("hold W S 1");
+        Play.Run("wait 1");
         Assert.True(stats.Fuel > fuel);
     }
 

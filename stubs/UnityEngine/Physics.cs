@@ -67,12 +67,13 @@ namespace UnityEngine
             foreach (var body in Host.objects.SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
                 if (!body.isKinematic) body.transform.position += body.velocity * Time.deltaTime;
             var all = All();
+            var bodies = all.Select(c => c.attachedRigidbody).ToList();
             var now = new HashSet<(SphereCollider, SphereCollider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     SphereCollider a = all[i], b = all[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = bodies[i], rb = bodies[j];
                     if (ra == rb) continue;
                     var gap = b.transform.position - a.transform.position;
                     float reach = a.WorldRadius + b.WorldRadius;

@@ -28,9 +28,12 @@ public class Bullet_Explosion : Photon.MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Every player with a PhotonView inside the radius gets the push on all clients.
+	/// Only the owner's client detonates; every player with a PhotonView inside the radius gets
+	/// the push on all clients.
 	/// </summary>
 	void Detonate(){
+		if(!photonView.isMine)
+			return;
 		Vector3 explosionPos = transform.position;
 		Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
 		foreach (Collider hit in colliders){

@@ -79,6 +79,13 @@ public class CraftTests
         Assert.InRange(effect.transform.localScale.x, 0.01f, 1);
         Play.Run("wait 0.8");
         Assert.False(effect);
+
+        // Another player's shot is detonated by its owner's client alone.
+        var own = Play.Own();
+        PhotonNetwork.Spawn(PhotonNetwork.playerList[1], "Explosion_Bullet", own.transform.position + new Vector3(0, 0.7f, 0), Quaternion.identity);
+        Play.Run("wait 0.1");
+        Assert.Null(Play.Find("Bullet_Explosion_Effect(Clone)"));
+        Assert.Equal(Vector3.zero, own.GetComponent<Rigidbody>().velocity);
     }
 
     [Fact]

@@ -20,8 +20,8 @@ public class Spawn_LittleKillerBalls : Photon.MonoBehaviour
     /// </summary>
     void Update()
     {
-        // Every client running this spawns its own networked ball about four seconds after start.
-        if (Time.time > 4 && !alreadySpawned)
+        // Only the master client spawns the networked ball, about four seconds after start.
+        if (PhotonNetwork.isMasterClient && Time.time > 4 && !alreadySpawned)
         {
             PhotonNetwork.Instantiate("LittleKillerBall", new Vector3(0, 0, 0), transform.rotation, 0);
             alreadySpawned = true;

@@ -146,11 +146,16 @@ public class CraftTests
     }
 
     [Fact]
-    public void TheKillerBallStaysPutWithALonePlayer()
+    public void OnlyTheMasterSpawnsTheKillerBallWhichStaysPutWithALonePlayer()
     {
         Play.Join();
         Play.Run("wait 4.5");
         Assert.Equal(Vector3.zero, Play.Find("LittleKillerBall(Clone)").transform.position);
+
+        Scenes.Start();
+        PhotonNetwork.JoinOther("Second");
+        Play.Run("type Second", "click Join", "wait 4.5");
+        Assert.Empty(Object.FindObjectsOfType(typeof(Killer_Ball_Movement)));
     }
 
     [Fact]

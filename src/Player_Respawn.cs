@@ -65,12 +65,14 @@ public class Player_Respawn : Photon.MonoBehaviour {
 		GetComponent<Rigidbody> ().velocity = Vector3.zero;
 		// Kinematic, so the hidden craft is not pushed around during the 3 second wait.
 		GetComponent<Rigidbody> ().isKinematic = true;
-		//Explosion
-		GameObject exp = PhotonNetwork.Instantiate("Player_Explosion", this.transform.position, this.transform.rotation, 0);
-		ParticleSystem p = exp.GetComponent<ParticleSystem>();
-		p.Play();
-		if(!p.IsAlive())
-			PhotonNetwork.Destroy(exp);
+		//Explosion, networked by the owner's client alone
+		if (photonView.isMine) {
+			GameObject exp = PhotonNetwork.Instantiate("Player_Explosion", this.transform.position, this.transform.rotation, 0);
+			ParticleSystem p = exp.GetComponent<ParticleSystem>();
+			p.Play();
+			if(!p.IsAlive())
+				PhotonNetwork.Destroy(exp);
+		}
 	}
 
 	private void Spawning(){

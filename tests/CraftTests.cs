@@ -138,6 +138,9 @@ public class CraftTests
         Assert.True(craft.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(1, Play.Room["deathsA"]);
         Assert.NotNull(Play.Find("Player_Explosion(Clone)"));
+        // The other craft's explosion is made by its owner's client, not by this one.
+        Play.Other().GetComponent<Player_Respawn>().Respawn();
+        Assert.Single(Object.FindObjectsOfType(typeof(ParticleSystemDestroyer)));
 
         Play.Run("wait 3");
         Assert.True(craft.GetComponent<Renderer>().enabled);

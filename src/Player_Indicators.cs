@@ -26,8 +26,15 @@ public class Player_Indicators : MonoBehaviour {
         {
             return;
         }
-        foreach(KeyValuePair<Collider,GameObject> kvp in targeting_indicators)
+        foreach(KeyValuePair<Collider,GameObject> kvp in new List<KeyValuePair<Collider,GameObject>>(targeting_indicators))
         {
+            // A collider destroyed inside the trigger sends no exit, so its indicator goes here.
+            if (!kvp.Key)
+            {
+                Destroy(kvp.Value);
+                targeting_indicators.Remove(kvp.Key);
+                continue;
+            }
             Update_Indicators( kvp.Key, kvp.Value);
         }
 	}

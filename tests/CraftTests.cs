@@ -180,6 +180,20 @@ public class CraftTests
         Assert.False(indicator);
     }
 
+    [Fact]
+    public void AnIndicatorGoesWithACraftDestroyedInRange()
+    {
+        var own = Play.Join();
+        Play.Run("join", "wait 0.1");
+        var indicators = own.GetComponentInChildren<Player_Indicators>();
+        var indicator = indicators.targeting_indicators[Play.Other().GetComponent<Collider>()];
+        // Its player left the room: the craft goes with no trigger exit.
+        Object.Destroy(Play.Other());
+        Play.Run("wait 0.04");
+        Assert.Empty(indicators.targeting_indicators);
+        Assert.False(indicator);
+    }
+
     static void Crash(GameObject craft, string into, float height)
     {
         craft.transform.position = Play.Find(into).transform.position + new Vector3(0, height, 0);

@@ -36,6 +36,10 @@ public class InGame_GUI : Photon.MonoBehaviour
     /// </summary>
     [SerializeField]
     int GameTime = 300;
+    /// <summary>
+    /// Texture of the fuel bar, made once.
+    /// </summary>
+    private Texture2D BoxTexture;
 
 
     /// <summary>
@@ -91,9 +95,12 @@ public class InGame_GUI : Photon.MonoBehaviour
         {
             if (go.GetPhotonView().isMine)
             {
-                Texture2D BoxTexture = new Texture2D(1, 1);
-                BoxTexture.SetPixel(0, 0, Color.yellow);
-                BoxTexture.Apply();
+                if (!BoxTexture)
+                {
+                    BoxTexture = new Texture2D(1, 1);
+                    BoxTexture.SetPixel(0, 0, Color.yellow);
+                    BoxTexture.Apply();
+                }
                 GUI.skin.box.normal.background = BoxTexture;
                 P_Stats s = go.GetComponent<P_Stats>();
                 float resizer = 300f;

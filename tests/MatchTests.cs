@@ -77,6 +77,9 @@ public class MatchTests
         var bar = Assert.Single(Host.Drawn, d => d.text == null);
         Assert.InRange(bar.rect.width, 293, 294);
         Assert.Contains(Host.Drawn, d => d.text == "04:58" && d.fontSize == 25);
+        var texture = GUI.skin.box.normal.background;
+        Play.Run("wait 0.02");
+        Assert.Same(texture, GUI.skin.box.normal.background);
 
         Play.Run("wait 240");
         var sizes = new HashSet<int>();

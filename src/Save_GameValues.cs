@@ -21,12 +21,16 @@ public class Save_GameValues : MonoBehaviour {
     }
 
     /// <summary>
-    /// Copied every frame, so the static fields hold the last scores that were seen.
+    /// Copied every frame while this scene's controller lives, so the static fields hold the last
+    /// scores that were seen and a kept copy from an earlier match writes no stale ones.
     /// </summary>
     void Update()
     {
-        PointsA = controllerScript.m_iPointsA;
-        PointsB = controllerScript.m_iPointsB;
+        if (controllerScript)
+        {
+            PointsA = controllerScript.m_iPointsA;
+            PointsB = controllerScript.m_iPointsB;
+        }
     }
 
     public int GetPointsA()

@@ -70,7 +70,7 @@ public class P_Propulsion : MonoBehaviour {
                 if (stats.DecreaseFuel(Time.deltaTime))
                 {
                     // add force
-                    GetComponent<Rigidbody>().AddForce(tmp * flyspeed * Time.deltaTime);
+                    GetComponent<Rigidbody>().AddForce(tmp * flyspeed);
                     // Propulsing blocks refuelling in P_Stats.Update.
                     stats.Propulsing = true;
                 }

@@ -47,8 +47,7 @@ public class Bullet_Explosion : Photon.MonoBehaviour {
 			GameObject e = PhotonNetwork.Instantiate(explosion.name, transform.position, explosion.transform.rotation, 0);
 		}
 		// Only the owner may destroy the networked object.
-		if(photonView.isMine)
-			PhotonNetwork.Destroy(this.gameObject);
+		PhotonNetwork.Destroy(this.gameObject);
 	}
 	
 	// Update is called once per frame

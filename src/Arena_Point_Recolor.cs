@@ -41,7 +41,7 @@ public class Arena_Point_Recolor : Photon.MonoBehaviour {
             }
             else {
                 // A gap of 3 with maxDiffShown 5 gives 0.6; gaps of 5 or more saturate fully.
-                float s = Mathf.Abs((float)(curScoreB - curScoreA)) / (float)maxDiffShown;
+                float s = Mathf.Abs((float)(curScoreB - curScoreA)) / maxDiffShown;
 
                 if (s > 1) {
                     s = 1;

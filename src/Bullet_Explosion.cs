@@ -44,7 +44,7 @@ public class Bullet_Explosion : Photon.MonoBehaviour {
 		}
 		if(explosion){
 			Debug.Log("Explosion: " + photonView.ownerId);
-			GameObject e = PhotonNetwork.Instantiate(explosion.name, transform.position, explosion.transform.rotation, 0);
+			PhotonNetwork.Instantiate(explosion.name, transform.position, explosion.transform.rotation, 0);
 		}
 		// Only the owner may destroy the networked object.
 		PhotonNetwork.Destroy(this.gameObject);

@@ -83,7 +83,6 @@ public class InGame_GUI : Photon.MonoBehaviour
     /// </summary>
     void OnGUI()
     {
-        GUIStyle gms = GUI.skin.GetStyle("label");
         GUIStyle tst = GUI.skin.GetStyle("label");
 
         //fuel_bar scale
@@ -140,9 +139,9 @@ public class InGame_GUI : Photon.MonoBehaviour
     {
         ExitGames.Client.Photon.Hashtable p = PhotonNetwork.room.customProperties;
         // Points are crossed over: A scores from B's deaths and B from A's deaths.
-        m_iPointsA = ((int)p["deathsB"]);
+        m_iPointsA = (int)p["deathsB"];
         TextPointA.text = String.Format("{0:00}", m_iPointsA);
-        m_iPointsB = ((int)p["deathsA"]);
+        m_iPointsB = (int)p["deathsA"];
         TextPointB.text = String.Format("{0:00}", m_iPointsB);
 
         // update levelTime

@@ -152,6 +152,6 @@ public class NetworkManager : Photon.MonoBehaviour
             PhotonNetwork.room.SetCustomProperties(customProps);
         }
         // Even indices spawn as team A, odd as team B: the 3rd player (x = 2) joins A.
-        GameObject Player = PhotonNetwork.Instantiate(playerPrefabs[x % 2].name, Spawnpoints[x % 2].transform.position, Spawnpoints[x % 2].transform.rotation, 0);
+        PhotonNetwork.Instantiate(playerPrefabs[x % 2].name, Spawnpoints[x % 2].transform.position, Spawnpoints[x % 2].transform.rotation, 0);
     }
 }

@@ -6,7 +6,6 @@ using UnityEngine;
 public class Player_DisplayFuel : MonoBehaviour {
 	void Start()
     {
-        float g = gameObject.GetComponent<Renderer>().material.GetColor("_Color").r;
     }
     void Update()
     {

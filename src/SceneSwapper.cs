@@ -16,6 +16,6 @@ public class SceneSwapper : MonoBehaviour
     /// </summary>
     public void SwapScene()
     {
-        SceneManager.LoadScene(("Resized_Scene_Sample_03_05_16"));
+        SceneManager.LoadScene("Resized_Scene_Sample_03_05_16");
     }
 }

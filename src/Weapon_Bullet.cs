@@ -46,7 +46,7 @@ public class Weapon_Bullet : Photon.MonoBehaviour {
 	void LocalBullet(){
 		// Each client spawns its own copy from its own view of the shooter, so it is not
 		// networked.
-		GameObject b = (GameObject)Instantiate (Normal_Bullet_Template, this.gameObject.transform.position + this.gameObject.transform.forward.normalized * projectile_spawn_offset, Normal_Bullet_Template.transform.rotation);
+		GameObject b = Instantiate (Normal_Bullet_Template, this.gameObject.transform.position + this.gameObject.transform.forward.normalized * projectile_spawn_offset, Normal_Bullet_Template.transform.rotation);
 		Rigidbody bulletBody = b.GetComponent<Rigidbody>();
 		bulletBody.velocity = (this.gameObject.transform.forward) * speed;
 	}

@@ -9,11 +9,11 @@ using UnityEngine.UI;
 public class InGame_GUI : Photon.MonoBehaviour
 {
     /// <summary>
-    /// Points of Mage A.
+    /// Points of team A.
     /// </summary>
     public int m_iPointsA;
     /// <summary>
-    /// Points of Mage B.
+    /// Points of team B.
     /// </summary>
     public int m_iPointsB;
     /// <summary>
@@ -83,7 +83,7 @@ public class InGame_GUI : Photon.MonoBehaviour
     /// </summary>
     void OnGUI()
     {
-        GUIStyle tst = GUI.skin.GetStyle("label");
+        GUIStyle timerStyle = GUI.skin.GetStyle("label");
 
         //fuel_bar scale
         // Obtain all players in the current scene
@@ -102,33 +102,33 @@ public class InGame_GUI : Photon.MonoBehaviour
                 }
                 GUI.skin.box.normal.background = BoxTexture;
                 P_Stats s = go.GetComponent<P_Stats>();
-                float resizer = 300f;
+                float fullBarWidth = 300f;
                 // The bar width scales linearly with fuel: 25 of 50 fuel gives 150 of the 300
                 // pixels.
-                float ratio = resizer * (s.Fuel / s.MaxFuel);
-                GUI.Box(new Rect(Screen.width - 350, 20, (int)ratio, 15), GUIContent.none);
+                float barWidth = fullBarWidth * (s.Fuel / s.MaxFuel);
+                GUI.Box(new Rect(Screen.width - 350, 20, (int)barWidth, 15), GUIContent.none);
             }
         }
 
-        tst.fontSize = 25;
+        timerStyle.fontSize = 25;
 
         // In the last five seconds the label pulses between 30 and 430 points, and in the last
         // minute between 30 and 50; Time.timeSinceLevelLoad is local, while the countdown text
         // uses the synced levelTime.
         if (Time.timeSinceLevelLoad > GameTime - 5)
         {
-            tst.fontSize = (int)(30f + 400 * (Mathf.Sin(Time.time) * Mathf.Sin(Time.time)));
+            timerStyle.fontSize = (int)(30f + 400 * (Mathf.Sin(Time.time) * Mathf.Sin(Time.time)));
         } else if (Time.timeSinceLevelLoad > GameTime - 60)
         {
-            tst.fontSize = (int)(30f + 20 * (Mathf.Sin(Time.time) * Mathf.Sin(Time.time)));
+            timerStyle.fontSize = (int)(30f + 20 * (Mathf.Sin(Time.time) * Mathf.Sin(Time.time)));
         }
 
 
         // Example: levelTime 75 with GameTime 300 leaves 225 seconds, shown as 03:45.
-        int realTime = (int)(GameTime - levelTime);
-        int minutes = realTime / 60;
-        int secondz = realTime % 60;
-        GUI.Label(new Rect(10, 15, 1200, 1200), minutes.ToString("00") + ":" + secondz.ToString("00"), tst);
+        int secondsLeft = (int)(GameTime - levelTime);
+        int minutes = secondsLeft / 60;
+        int seconds = secondsLeft % 60;
+        GUI.Label(new Rect(10, 15, 1200, 1200), minutes.ToString("00") + ":" + seconds.ToString("00"), timerStyle);
     }
 
 

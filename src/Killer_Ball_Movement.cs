@@ -9,7 +9,7 @@ public class Killer_Ball_Movement : MonoBehaviour
     /// <summary>
     /// Saves all available player gameObjects.
     /// </summary>
-    private GameObject[] player;
+    private GameObject[] players;
     /// <summary>
     /// Saves the target to follow.
     /// </summary>
@@ -29,13 +29,13 @@ public class Killer_Ball_Movement : MonoBehaviour
     void Update()
     {
         // Search for all available players and let the ball faces to the first available one
-        player = GameObject.FindGameObjectsWithTag("Player");
+        players = GameObject.FindGameObjectsWithTag("Player");
         // The ball moves only while more than one tagged player exists, so a lone player is never
         // chased.
-        if (player != null && player.Length > 1)
+        if (players != null && players.Length > 1)
         {
             // The target is whichever player FindGameObjectsWithTag returns first.
-            target = player[0];
+            target = players[0];
             // Movement waits until one second after startup, though the ball already faces its
             // target.
             if (Time.time > 1)

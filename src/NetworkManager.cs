@@ -116,8 +116,8 @@ public class NetworkManager : Photon.MonoBehaviour
     public static void BroadcastAll(string methodName)
     {
         // attention: GameObjects could be send multiple times
-        GameObject[] allRootGameObjects = (GameObject[])FindObjectsOfType(typeof(GameObject));
-        foreach (GameObject go in allRootGameObjects)
+        GameObject[] allGameObjects = (GameObject[])FindObjectsOfType(typeof(GameObject));
+        foreach (GameObject go in allGameObjects)
         {
             // Only root objects are messaged, since BroadcastMessage already reaches their
             // children.
@@ -139,10 +139,9 @@ public class NetworkManager : Photon.MonoBehaviour
         //Initilize Prefabs
         playerPrefabs[0] = playerPreFab_A;
         playerPrefabs[1] = playerPreFab_B;
-        // x is this client's join index; 0 means the first player, who creates the room's
-        // properties.
-        int x = PhotonNetwork.playerList.Length - 1;
-        if (x == 0)
+        // A join index of 0 means the first player, who creates the room's properties.
+        int joinIndex = PhotonNetwork.playerList.Length - 1;
+        if (joinIndex == 0)
         {
             // Hashtable.Add throws on a duplicate key, so this runs at most once per component
             // instance.
@@ -151,7 +150,7 @@ public class NetworkManager : Photon.MonoBehaviour
             customProps.Add("time", 0f);
             PhotonNetwork.room.SetCustomProperties(customProps);
         }
-        // Even indices spawn as team A, odd as team B: the 3rd player (x = 2) joins A.
-        PhotonNetwork.Instantiate(playerPrefabs[x % 2].name, Spawnpoints[x % 2].transform.position, Spawnpoints[x % 2].transform.rotation, 0);
+        // Even indices spawn as team A, odd as team B: the 3rd player (joinIndex = 2) joins A.
+        PhotonNetwork.Instantiate(playerPrefabs[joinIndex % 2].name, Spawnpoints[joinIndex % 2].transform.position, Spawnpoints[joinIndex % 2].transform.rotation, 0);
     }
 }

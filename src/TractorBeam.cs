@@ -88,8 +88,8 @@ public class TractorBeam : Photon.MonoBehaviour {
             DisableBeam();
             return;
         }
-        Vector3 anchor1 = anchorPoint.transform.position;
-        Vector3 direction = anchor1 - this.transform.position;
+        Vector3 anchorPosition = anchorPoint.transform.position;
+        Vector3 direction = anchorPosition - this.transform.position;
         direction = direction.normalized;
         GameObject o = anchorPoint.transform.parent.gameObject;
         if(o.GetPhotonView() && (o.tag == "Player" || o.tag == "NormalBullet"))
@@ -110,8 +110,8 @@ public class TractorBeam : Photon.MonoBehaviour {
 		GetComponent<Rigidbody>().AddForce(tractor_force * direction * Time.deltaTime);
         
         line.transform.up = direction;
-        line.transform.position = Vector3.Lerp(anchor1, this.transform.position + direction, 0.5f);
+        line.transform.position = Vector3.Lerp(anchorPosition, this.transform.position + direction, 0.5f);
         // Negative half the gap, e.g. anchor 10 units ahead: scale y = -(10 - 1) / 2 = -4.5.
-        line.transform.localScale = new Vector3(line.transform.localScale.x, -(anchor1 - (this.transform.position + direction)).magnitude/ 2 , line.transform.localScale.z);
+        line.transform.localScale = new Vector3(line.transform.localScale.x, -(anchorPosition - (this.transform.position + direction)).magnitude/ 2 , line.transform.localScale.z);
     }
 }

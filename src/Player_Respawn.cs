@@ -90,7 +90,7 @@ public class Player_Respawn : Photon.MonoBehaviour {
 			}
 		}
 		transform.position = spawnpoint;
-		transform.rotation = Quaternion.Euler (0, 0, 0);
+		transform.rotation = Quaternion.identity;
 		// Velocity is cleared only after physics is turned back on.
 		GetComponent<Rigidbody> ().velocity = Vector3.zero;
 	}

@@ -23,7 +23,7 @@ public class Spawn_LittleKillerBalls : Photon.MonoBehaviour
         // Only the master client spawns the networked ball, about four seconds after start.
         if (PhotonNetwork.isMasterClient && Time.time > 4 && !alreadySpawned)
         {
-            PhotonNetwork.Instantiate("LittleKillerBall", new Vector3(0, 0, 0), transform.rotation, 0);
+            PhotonNetwork.Instantiate("LittleKillerBall", Vector3.zero, transform.rotation, 0);
             alreadySpawned = true;
         }
     }

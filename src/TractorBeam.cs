@@ -24,7 +24,7 @@ public class TractorBeam : Photon.MonoBehaviour {
 	void Start () {
 		// The prefab reference is replaced by a networked instance, so line.name must name a
 		// prefab Photon can load.
-		line = PhotonNetwork.Instantiate (line.name, new Vector3 (0, 0, 0), new Quaternion (), 0);
+		line = PhotonNetwork.Instantiate (line.name, Vector3.zero, new Quaternion (), 0);
 		anchored = false;
 		SoundSource = GetComponent<AudioSource>();
 	}

@@ -7,22 +7,22 @@ public class Bullet_Explosion : Photon.MonoBehaviour {
 	/// <summary>
 	/// A value of 1 means the first collision detonates.
 	/// </summary>
-	private int maxColl = 1;
+	private int collisionsLeft = 1;
 	// Use this for initialization
 	void Start () {
 	
 	}
 	
 	void OnCollisionEnter(){
-		maxColl--;
-		if(maxColl <= 0){
+		collisionsLeft--;
+		if(collisionsLeft <= 0){
 			Detonate ();
 			return;
 		}
 	}
 	void OnCollisionStay(){
-		maxColl--;
-		if(maxColl <= 0){
+		collisionsLeft--;
+		if(collisionsLeft <= 0){
 			Detonate ();
 			return;
 		}

@@ -52,7 +52,7 @@ public class P_Controller : Photon.MonoBehaviour {
     /// </summary>
     void FixedUpdate ()
     {
-        Quaternion quat = transform.localRotation;
+        Quaternion rotation = transform.localRotation;
         // Mouse input changes rotation directly each physics step, not through forces.
         camx = Input.GetAxis("Mouse X");
         camy = -Input.GetAxis("Mouse Y");
@@ -72,12 +72,12 @@ public class P_Controller : Photon.MonoBehaviour {
 
         // The axis-weighted vector is used as Euler angles in degrees; each step adds at most
         // about one degree of roll.
-        Quaternion quat2 = Quaternion.Euler(
+        Quaternion turn = Quaternion.Euler(
                 camy * transform.right.normalized +
                 camx * transform.up.normalized +
                 camz * transform.forward.normalized);
         // The delta is applied before the current rotation, so it works relative to world axes
         // built from local directions.
-        transform.localRotation = quat2 * quat;
+        transform.localRotation = turn * rotation;
     }
 }

@@ -61,19 +61,19 @@ public class P_Docking_Trigger : MonoBehaviour {
         if (other.attachedRigidbody && other.gameObject.tag == "Arena" && stats.Docking)
         {
             // add force away from the arena center
-            Vector3 tmp = other.transform.position - this.transform.position;
-            tmp = tmp.normalized;
+            Vector3 direction = other.transform.position - this.transform.position;
+            direction = direction.normalized;
             // Inside the arena the push is outward, away from its center.
-            rb.AddForce(-tmp * dockingforce);
+            rb.AddForce(-direction * dockingforce);
         }
         // ON a docking object, add small force TOWARDS it
         else if (other.attachedRigidbody && dockAbleTags.Contains(other.gameObject.tag) && stats.Docking)
         {
             // add force towards the docking object
-            Vector3 tmp = other.transform.position - this.transform.position;
-            tmp = tmp.normalized;
+            Vector3 direction = other.transform.position - this.transform.position;
+            direction = direction.normalized;
             // Push towards the docked object's center holds the player to it.
-            rb.AddForce(tmp * dockingforce);
+            rb.AddForce(direction * dockingforce);
         }
     }
 

@@ -37,40 +37,40 @@ public class P_Propulsion : MonoBehaviour {
         // This check passes at zero fuel; thrust is then stopped by DecreaseFuel returning false.
         if (stats.Fuel >= 0)
         {
-            Vector3 tmp = Vector3.zero;
+            Vector3 direction = Vector3.zero;
             if (Input.GetKey(KeyCode.W))
             {
-                tmp += transform.forward;
+                direction += transform.forward;
             }
             if (Input.GetKey(KeyCode.A))
             {
-                tmp += -transform.right;
+                direction += -transform.right;
             }
             if (Input.GetKey(KeyCode.S))
             {
-                tmp += -transform.forward;
+                direction += -transform.forward;
             }
             if (Input.GetKey(KeyCode.D))
             {
-                tmp += transform.right;
+                direction += transform.right;
             }
             if (Input.GetKey(KeyCode.LeftShift))
             {
-                tmp += transform.up;
+                direction += transform.up;
             }
             if (Input.GetKey(KeyCode.LeftControl))
             {
-                tmp += -transform.up;
+                direction += -transform.up;
             }
             // Opposite keys cancel, giving zero thrust, which counts as not propelling and costs
             // no fuel.
-            if (tmp != Vector3.zero)
+            if (direction != Vector3.zero)
             {
                 // remove fuel
                 if (stats.DecreaseFuel(Time.deltaTime))
                 {
                     // add force
-                    GetComponent<Rigidbody>().AddForce(tmp * flyspeed);
+                    GetComponent<Rigidbody>().AddForce(direction * flyspeed);
                     // Propulsing blocks refuelling in P_Stats.Update.
                     stats.Propulsing = true;
                 }

@@ -85,7 +85,7 @@ public class Player_Controller : MonoBehaviour
 
     void FixedUpdate()
     {
-        Quaternion quat = transform.localRotation;
+        Quaternion rotation = transform.localRotation;
         camx = Input.GetAxis("Mouse X");
         camy = -Input.GetAxis("Mouse Y");
         if (Input.GetKey(KeyCode.E))
@@ -101,11 +101,11 @@ public class Player_Controller : MonoBehaviour
             camz = 0;
         }
 
-        Quaternion quat2 = Quaternion.Euler(
+        Quaternion turn = Quaternion.Euler(
                 camy * transform.right.normalized +
                 camx * transform.up.normalized +
                 camz * transform.forward.normalized);
-        transform.localRotation = quat2 * quat;
+        transform.localRotation = turn * rotation;
 
         trydocking = Input.GetKey(KeyCode.Space);
         if (docking)
@@ -130,35 +130,35 @@ public class Player_Controller : MonoBehaviour
         // Each thrusting physics step costs one whole fuel unit, so 50 fuel lasts 50 fixed steps.
         if (fuel >= 1)
         {
-            Vector3 tmp = Vector3.zero;
+            Vector3 thrust = Vector3.zero;
             if (Input.GetKey(KeyCode.W))
             {
-                tmp += transform.forward * flyspeed;
+                thrust += transform.forward * flyspeed;
             }
             if (Input.GetKey(KeyCode.A))
             {
-                tmp += -transform.right * flyspeed;
+                thrust += -transform.right * flyspeed;
             }
             if (Input.GetKey(KeyCode.S))
             {
-                tmp += -transform.forward * flyspeed;
+                thrust += -transform.forward * flyspeed;
             }
             if (Input.GetKey(KeyCode.D))
             {
-                tmp += transform.right * flyspeed;
+                thrust += transform.right * flyspeed;
             }
             if (Input.GetKey(KeyCode.LeftShift))
             {
-                tmp += transform.up * flyspeed;
+                thrust += transform.up * flyspeed;
             }
             if (Input.GetKey(KeyCode.LeftControl))
             {
-                tmp += -transform.up * flyspeed;
+                thrust += -transform.up * flyspeed;
             }
-            if (tmp != Vector3.zero)
+            if (thrust != Vector3.zero)
             {
                 // Diagonal input sums directions, so W plus D gives about 1.41 times flyspeed.
-                GetComponent<Rigidbody>().AddForce(tmp);
+                GetComponent<Rigidbody>().AddForce(thrust);
                 fuel--;
             }
 

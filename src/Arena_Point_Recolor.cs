@@ -3,23 +3,23 @@ using UnityEngine;
 
 public class Arena_Point_Recolor : Photon.MonoBehaviour {
     GameSession gs;
-    float ha, hb, v;
+    float hueA, hueB, brightness;
     int pA_prev, pB_prev;
     // Set score that the maximum color difference is calculated from
     [SerializeField]
     int maxDiffShown = 5;
 
-    GameObject gm;
+    GameObject gameController;
 
     // Start is called before the first frame update
     void Start() {
-        ha = 1f / 3f;
-        hb = 8f / 9f;
-        v = 1;
+        hueA = 1f / 3f;
+        hueB = 8f / 9f;
+        brightness = 1;
         pA_prev = 0;
         pB_prev = 0;
 
-        gm = GameObject.FindGameObjectWithTag("GameController");
+        gameController = GameObject.FindGameObjectWithTag("GameController");
     }
 
     /// <summary>
@@ -41,13 +41,13 @@ public class Arena_Point_Recolor : Photon.MonoBehaviour {
             }
             else {
                 // A gap of 3 with maxDiffShown 5 gives 0.6; gaps of 5 or more saturate fully.
-                float s = Mathf.Abs((float)(curScoreB - curScoreA)) / maxDiffShown;
+                float saturation = Mathf.Abs((float)(curScoreB - curScoreA)) / maxDiffShown;
 
-                if (s > 1) {
-                    s = 1;
+                if (saturation > 1) {
+                    saturation = 1;
                 }
 
-                c = Color.HSVToRGB(curScoreB > curScoreA ? ha : hb, s, v);
+                c = Color.HSVToRGB(curScoreB > curScoreA ? hueA : hueB, saturation, brightness);
             }
 
             Material m = GetComponent<MeshRenderer>().material;

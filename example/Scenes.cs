@@ -35,9 +35,9 @@ public static class Scenes
     {
         var player = PhotonNetwork.JoinOther(PhotonNetwork.room.name);
         if (player == null) return null;
-        int x = (PhotonNetwork.playerList.Length - 1) % 2;
-        var spawn = spawns[x].transform;
-        return PhotonNetwork.Spawn(player, x == 0 ? "Player_A" : "Player_B", spawn.position, spawn.rotation);
+        int team = (PhotonNetwork.playerList.Length - 1) % 2;
+        var spawn = spawns[team].transform;
+        return PhotonNetwork.Spawn(player, team == 0 ? "Player_A" : "Player_B", spawn.position, spawn.rotation);
     }
 
     static T Set<T>(T target, string field, object value)
